@@ -44,7 +44,7 @@ zombieState = 11;
 
 Instantiate(blood, transform.position, transform.rotation);
 
-random = Random.Range(0, 10);
+random = Random.Range(0f, 10f);
 
 if(random > 0 && random <= 1) {
 zombiFX = zombiFX1;

@@ -44,7 +44,7 @@ public class Object
     }
 
     /// <summary>Removes the GameObject from the running scene t seconds of game time later.</summary>
-    public static void Destroy(Object obj, float t = 0) => Scene.destroys.Add(((GameObject)obj, Scene.time + t));
+    public static void Destroy(Object obj, float t) => Scene.destroys.Add(((GameObject)obj, Scene.time + t));
 }
 
 public class GameObject : Object
@@ -151,13 +151,12 @@ public class Animation : Component
 
 public class Camera : Component
 {
-    public float fieldOfView = 60;
     public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
-    /// <summary>A perspective ray from the camera through the pixel (origin at the bottom left).</summary>
+    /// <summary>A perspective ray (60 degrees high) from the camera through the pixel (origin at the bottom left).</summary>
     public Ray ScreenPointToRay(Vector3 pixel)
     {
-        float t = MathF.Tan(fieldOfView * MathF.PI / 360);
+        float t = MathF.Tan(MathF.PI / 6);
         var d = new Vector3((2 * pixel.x / Screen.width - 1) * t * Screen.width / Screen.height, (2 * pixel.y / Screen.height - 1) * t, 1);
         return new Ray { origin = transform.position, direction = transform.rotation * d };
     }

@@ -142,11 +142,16 @@ public class GameTests : Jobs
         zombie.transform.position = new Vector3(0, 0, 6.2f);
         StopsAndAttacks(zombie);
         var backdrop = Backdrop();
+        AddBarrier(new Vector3(0, 0, 1.3f));
+        StopsAndAttacks(backdrop);
+    }
+
+    static void AddBarrier(Vector3 at)
+    {
         var barrier = new GameObject("Barrier") { tag = "barrier" };
-        barrier.transform.position = new Vector3(0, 0, 1.3f);
+        barrier.transform.position = at;
         barrier.AddComponent<BoxCollider>();
         Scene.Add(barrier);
-        StopsAndAttacks(backdrop);
     }
 
     void StopsAndAttacks(dynamic zombie)
@@ -163,12 +168,18 @@ public class GameTests : Jobs
     [Fact]
     public void ABarrierDoesNotRestartAnAttackUnderWay()
     {
-        var zombie = FirstZombie();
+        KeepsAttacking(FirstZombie());
+        KeepsAttacking(Backdrop());
+    }
+
+    void KeepsAttacking(dynamic zombie)
+    {
+        output.GetStringBuilder().Clear();
         (zombie.zombieState, zombie.stateChangerCD) = (10, 0.4f);
-        zombie.transform.position = new Vector3(0, 0, 5.5f);
+        AddBarrier(zombie.transform.position);
         Scene.Frame(0.02f);
         Assert.DoesNotContain("Barrier found", output.ToString());
-        Assert.Equal(0.38f, zombie.stateChangerCD, 0.001f);
+        Assert.Equal(0.38f, (float)zombie.stateChangerCD, 0.001f);
     }
 
     [Fact]

@@ -47,9 +47,9 @@ public class MAINMENU : MonoBehaviour
 
 		if (load)
 		{
-			GUI.DrawTexture(new Rect(Screen.width/2-loading.width/2,Screen.height/2-loading.height/2-300,loading.width,loading.height), this.loading);
+			GUI.DrawTexture(new Rect(native_width/2-loading.width/2,native_height/2-loading.height/2-300,loading.width,loading.height), this.loading);
 		}
-		GUI.DrawTexture(new Rect(Screen.width/2-btnNaslov.width/2,Screen.height/2-btnNaslov.height/2-100,btnNaslov.width,btnNaslov.height), this.btnNaslov);
+		GUI.DrawTexture(new Rect(native_width/2-btnNaslov.width/2,native_height/2-btnNaslov.height/2-100,btnNaslov.width,btnNaslov.height), this.btnNaslov);
 
 		if (GUI.Button(new Rect(530, 510, 281, 128), btnPlay))
 		{

@@ -33,10 +33,12 @@ public class MenuTests : Jobs
         Scene.Load(0);
         Scene.Frame(0.02f);
         Assert.Equal(["more games", "title", "play"], Drawn());
+        Assert.Equal(new Rect(510, 300, 900, 300), Scene.drawn[1].rect);
         Assert.Equal(new Rect(795, 765, 421.5f, 192), Scene.drawn[2].rect);
         Click(1000, 400);
         Scene.Frame(0.02f);
         Assert.Equal(["more games", "loading", "title", "play"], Drawn());
+        Assert.Equal(new Rect(660, 75, 600, 150), Scene.drawn[1].rect);
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class ZombieBasicBehavior : MonoBehaviour
     public BoxCollider myBoxCollider;
     public GameObject blood;
     public int HP = 3;
-    public int HPCD = 0;
+    public float HPCD = 0;
     public AudioClip zombiFX1;
     public AudioClip zombiFX2;
     public AudioClip zombiFX3;
@@ -81,7 +81,7 @@ public class ZombieBasicBehavior : MonoBehaviour
         // Facing the player each frame makes every forward Translate below move toward the player.
         transform.LookAt(gos.transform);
         distance = Vector3.Distance(transform.position, gos.transform.position);
-        if (HPCD > 0) HPCD = (int) (HPCD - Time.deltaTime);
+        if (HPCD > 0) HPCD = HPCD - Time.deltaTime;
         stateChangerCD -= Time.deltaTime;
         if (stateChangerCD < 0)
         {
@@ -233,7 +233,7 @@ public class ZombieBasicBehavior : MonoBehaviour
             {
                 stateChangerCD = 0.7f;
                 zombieState = (int) (7 + Mathf.Ceil(UnityEngine.Random.value * 2));
-                HPCD = (int) blokada;
+                HPCD = blokada;
                 HP--;
             }
         }
@@ -263,7 +263,7 @@ public class ZombieBasicBehavior : MonoBehaviour
                 {
                     stateChangerCD = 0.7f;
                     zombieState = (int) (7 + Mathf.Ceil(UnityEngine.Random.value * 2));
-                    HPCD = (int) blokada;
+                    HPCD = blokada;
                     HP--;
                 }
             }
@@ -283,7 +283,7 @@ public class ZombieBasicBehavior : MonoBehaviour
                 {
                     stateChangerCD = 0.7f;
                     zombieState = (int) (7 + Mathf.Ceil(UnityEngine.Random.value * 2));
-                    HPCD = (int) blokada;
+                    HPCD = blokada;
                     HP--;
                 }
             }

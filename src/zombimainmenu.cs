@@ -11,7 +11,7 @@ public float rndNr;
 public BoxCollider myBoxCollider;
 public GameObject blood;
 public int HP = 3;
-public int HPCD;
+public float HPCD;
 public AudioClip zombiFX1;
 public AudioClip zombiFX2;
 public AudioClip zombiFX3;
@@ -108,7 +108,7 @@ Zombie.transform.parent = transform;
 
 public virtual void Update() {
 if(HPCD > 0) {
-HPCD = (int)(HPCD - Time.deltaTime);
+HPCD = HPCD - Time.deltaTime;
 }
 stateChangerCD -= Time.deltaTime;
 if(stateChangerCD < 0) {
@@ -348,7 +348,7 @@ if(HP > 1 && HPCD <= 0) {
 stateChangerCD = 0.7f;
 // For example, value 0.7 gives 7 + ceil(1.4), which is 9.
 zombieState = (int)(7 + Mathf.Ceil(Random.value * 2));
-HPCD = (int)HPD;
+HPCD = HPD;
 HP--;
 }
 }

@@ -88,22 +88,23 @@ public class GameTests : Jobs
     [Fact]
     public void HitsFromMaceExplosionAndBulletBleedAndTheThirdKills()
     {
+        var backdrop = Backdrop();
+        Hit(backdrop, "Grenade", "explo");
+        Hit(backdrop, "Grenade", "explo");
+        Assert.Equal(2, backdrop.HP);
         var zombie = FirstZombie();
-        foreach (var (name, tag) in new[] { ("4Mace", "Untagged"), ("Grenade", "explo") })
-        {
-            var hit = new GameObject(name) { tag = tag };
-            hit.transform.position = zombie.transform.position;
-            hit.AddComponent<BoxCollider>();
-            Scene.Add(hit);
-            Scene.Frame(0.02f);
-            Scene.Frame(0.02f);
-            Assert.Contains(zombie.Zombie.animation.playing, new[] { "hit1", "hit2" });
-        }
+        Hit(zombie, "4Mace", "Untagged");
+        Assert.Contains(zombie.Zombie.animation.playing, new[] { "hit1", "hit2" });
+        zombie.MetakPogodio();
+        Assert.Equal(2, zombie.HP);
+        Wait(0.7f);
+        Hit(zombie, "Grenade", "explo");
+        Assert.Contains(zombie.Zombie.animation.playing, new[] { "hit1", "hit2" });
         Assert.Equal(1, zombie.HP);
         Assert.Contains("Debug.Break", output.ToString());
         zombie.MetakPogodio();
         Scene.Frame(0.02f);
-        Assert.Equal(3, Scene.objects.Count(o => o.name == "Blood(Clone)"));
+        Assert.Equal(4, Scene.objects.Count(o => o.name == "Blood(Clone)"));
         Assert.Equal("fallBack", zombie.Zombie.animation.playing);
         Assert.Equal(new Vector3(0, 0, 0), zombie.myBoxCollider.size);
         Wait(1.26f);
@@ -111,6 +112,17 @@ public class GameTests : Jobs
         Wait(0.06f);
         Assert.DoesNotContain(zombie.gameObject, Scene.objects);
         Assert.DoesNotContain(zombie.Zombie, Scene.objects);
+    }
+
+    /// <summary>A hitting object put where the zombie stands, and two frames for it to take effect.</summary>
+    static void Hit(dynamic zombie, string name, string tag)
+    {
+        var hit = new GameObject(name) { tag = tag };
+        hit.transform.position = zombie.transform.position;
+        hit.AddComponent<BoxCollider>();
+        Scene.Add(hit);
+        Scene.Frame(0.02f);
+        Scene.Frame(0.02f);
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public class ZombieBasicBehavior : MonoBehaviour
     {
         if (!napadKrenuo)
         {
-            random = UnityEngine.Random.Range(0, 1);
+            random = UnityEngine.Random.Range(0f, 2f);
             if ((random >= 0) && (random <= 1)) zombieState = 10;
             else zombieState = 11;
             UnityEngine.Object.Instantiate(blood,transform.position,transform.rotation);

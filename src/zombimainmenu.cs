@@ -35,7 +35,7 @@ public bool napadKrenuo;
 /// </summary>
 public virtual void Napad() {
 if(napadKrenuo == false) {
-random = Random.Range(0, 1);
+random = Random.Range(0f, 2f);
 if(random >= 0 && random <= 1) {
 zombieState = 10;
 } else {

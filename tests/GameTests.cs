@@ -138,7 +138,7 @@ public class GameTests : Jobs
         zombie.Napad();
         zombie.Napad();
         Scene.Frame(0.02f);
-        Assert.Equal("attack1", zombie.Zombie.animation.playing);
+        Assert.Equal(zombie.zombieState == 10 ? "attack1" : "attack2", zombie.Zombie.animation.playing);
         Assert.Single(Scene.objects, o => o.name == "Blood(Clone)");
         var groan = Regex.Match(output.ToString().Trim(), @"^sound zombiFX\d+ at volume (\S+)$");
         Assert.InRange(float.Parse(groan.Groups[1].Value), 0.5f, 0.7f);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// zombieState codes follow the clips in Update: 0 idle, 1 shamble, 2 walk, 3 fallToFace, 4
@@ -71,7 +70,7 @@ public class ZombieBasicBehavior : MonoBehaviour
         zombieState = 2;
         // Ceil(value * n) - 1 yields an index 0..n-1, e.g. with 4 models a value of 0.6 gives
         // ceil(2.4) - 1 = 2.
-        rndNr = Mathf.Ceil(UnityEngine.Random.value * Extensions.get_length(createThis));
+        rndNr = Mathf.Ceil(UnityEngine.Random.value * createThis.Length);
         rndNr = rndNr - 1;
         Zombie = (GameObject) UnityEngine.Object.Instantiate(createThis[(int) rndNr],transform.position,transform.rotation);
         Zombie.transform.parent = transform;

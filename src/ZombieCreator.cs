@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Spawns a random prefab near this object while the player is within 20 units.
@@ -24,7 +23,7 @@ public class ZombieCreator : MonoBehaviour
         if (CD < 0)
         {
             // Ceil(value * n) - 1 picks an index 0..n-1, e.g. n = 3 and value 0.5 give 1.
-            rndNr = Mathf.Ceil(UnityEngine.Random.value * Extensions.get_length(createThis));
+            rndNr = Mathf.Ceil(UnityEngine.Random.value * createThis.Length);
             rndNr = rndNr - 1;
             // Spawns up to 5 units either side on x; later spawns come every 4.2 s.
             UnityEngine.Object.Instantiate(createThis[(int) rndNr],new Vector3(((transform.position.x - 5) + (UnityEngine.Random.value * 10)),transform.position.y,transform.position.z),transform.rotation);
@@ -34,7 +33,7 @@ public class ZombieCreator : MonoBehaviour
         // the countdown.
         if (Input.GetKeyDown("space"))
         {
-            rndNr = Mathf.Ceil(UnityEngine.Random.value * Extensions.get_length(createThis));
+            rndNr = Mathf.Ceil(UnityEngine.Random.value * createThis.Length);
             rndNr = rndNr - 1;
             UnityEngine.Object.Instantiate(createThis[(int) rndNr],new Vector3(((transform.position.x - 5) + (UnityEngine.Random.value * 10)),transform.position.y,transform.position.z + (UnityEngine.Random.value * 13)),transform.rotation);
             UnityEngine.Object.Instantiate(createThis[(int) rndNr],new Vector3(((transform.position.x - 5) + (UnityEngine.Random.value * 10)),transform.position.y,transform.position.z + (UnityEngine.Random.value * 13)),transform.rotation);

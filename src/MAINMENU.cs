@@ -73,8 +73,4 @@ public class MAINMENU : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -6,9 +6,6 @@ public class touch : MonoBehaviour
 {
     public RaycastHit hit;
     public GameObject @object;
-    public touch()
-    {
-    }
     public virtual void Start()
     {
     }
@@ -18,8 +15,5 @@ public class touch : MonoBehaviour
         // On left-button release, logs when a ray within 100 units hits an object whose name
         // matches @object's name.
         if (Input.GetMouseButtonUp(0) && Physics.Raycast(ray,out hit,100) && (hit.transform.name == @object.name)) Debug.Log(hit.transform.name);
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -288,7 +288,4 @@ public class ZombieBasicBehavior : MonoBehaviour
             }
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -46,7 +46,4 @@ public class ZombieCreator : MonoBehaviour
             UnityEngine.Object.Instantiate(createThis[(int) rndNr],new Vector3(((transform.position.x - 5) + (UnityEngine.Random.value * 10)),transform.position.y,transform.position.z + (UnityEngine.Random.value * 13)),transform.rotation);
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
 
-public class GameTests : Jobs
+public class GameTests : SceneFixture
 {
     static ZombieBasicBehavior[] Zombies() => Scene.objects.Select(o => o.GetComponent<ZombieBasicBehavior>()).Where(z => z != null).ToArray();
 

@@ -3,11 +3,11 @@ using UnityEngine;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Levels filled as the start fills them, frames stepped, the result read from the scene or the console.</summary>
-public class Jobs
+public class SceneFixture
 {
     protected readonly StringWriter output = new();
 
-    public Jobs()
+    public SceneFixture()
     {
         Console.SetOut(output);
         Scene.loader = Levels.Fill;
@@ -24,7 +24,7 @@ public class Jobs
     protected static string[] Drawn() => Scene.drawn.Select(d => d.texture.name).ToArray();
 }
 
-public class MenuTests : Jobs
+public class MenuTests : SceneFixture
 {
     [Fact]
     public void MenuScalesItsLayoutAndShowsLoadingOncePlayIsPressed()

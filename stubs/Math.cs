@@ -64,8 +64,6 @@ public static class Random
     static readonly System.Random generator = new();
     /// <summary>0..1, both ends included.</summary>
     public static float value => generator.Next(16777217) / 16777216f;
-    /// <summary>min..max with max excluded.</summary>
-    public static int Range(int min, int max) => generator.Next(min, max);
     /// <summary>min..max with both ends included.</summary>
     public static float Range(float min, float max) => min + (max - min) * value;
 }

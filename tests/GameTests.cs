@@ -115,12 +115,9 @@ public class GameTests : SceneFixture
     }
 
     /// <summary>A hitting object put where the zombie stands, and two frames for it to take effect.</summary>
-    static void Hit(dynamic zombie, string name, string tag)
+    static void Hit(Component zombie, string name, string tag)
     {
-        var hit = new GameObject(name) { tag = tag };
-        hit.transform.position = zombie.transform.position;
-        hit.AddComponent<BoxCollider>();
-        Scene.Add(hit);
+        AddBox(name, tag, zombie.transform.position);
         Scene.Frame(0.02f);
         Scene.Frame(0.02f);
     }
@@ -154,16 +151,16 @@ public class GameTests : SceneFixture
         zombie.transform.position = new Vector3(0, 0, 6.2f);
         StopsAndAttacks(zombie);
         var backdrop = Backdrop();
-        AddBarrier(new Vector3(0, 0, 1.3f));
+        AddBox("Barrier", "barrier", new Vector3(0, 0, 1.3f));
         StopsAndAttacks(backdrop);
     }
 
-    static void AddBarrier(Vector3 at)
+    static void AddBox(string name, string tag, Vector3 at)
     {
-        var barrier = new GameObject("Barrier") { tag = "barrier" };
-        barrier.transform.position = at;
-        barrier.AddComponent<BoxCollider>();
-        Scene.Add(barrier);
+        var box = new GameObject(name) { tag = tag };
+        box.transform.position = at;
+        box.AddComponent<BoxCollider>();
+        Scene.Add(box);
     }
 
     void StopsAndAttacks(dynamic zombie)
@@ -188,7 +185,7 @@ public class GameTests : SceneFixture
     {
         output.GetStringBuilder().Clear();
         (zombie.zombieState, zombie.stateChangerCD) = (10, 0.4f);
-        AddBarrier(zombie.transform.position);
+        AddBox("Barrier", "barrier", zombie.transform.position);
         Scene.Frame(0.02f);
         Assert.DoesNotContain("Barrier found", output.ToString());
         Assert.Equal(0.38f, (float)zombie.stateChangerCD, 0.001f);
